@@ -1,0 +1,8 @@
+using System;
+
+namespace Nemesis
+{
+    public class RP1210MockServer : MarshalByRefObject
+    {
+    }
+}
