@@ -112,7 +112,7 @@ namespace Nemesis
                 channel = new IpcServerChannel(properties, serverSinkProvider);
 
                 // register the channel with the channel services 
-                ChannelServices.RegisterChannel(channel, true);
+                ChannelServices.RegisterChannel(channel, Environment.OSVersion.Platform != PlatformID.Unix);
 
                 // make the mock server available to remote callers 
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(RP1210MockServer), "RP1210MockServer", WellKnownObjectMode.Singleton);
