@@ -101,7 +101,8 @@ namespace Nemesis
             try
             {
                 // create the server sink provider 
-                BinaryServerFormatterSinkProvider serverSinkProvider = new BinaryServerFormatterSinkProvider(); serverSinkProvider.TypeFilterLevel = TypeFilterLevel.Low;
+                BinaryServerFormatterSinkProvider serverSinkProvider = new BinaryServerFormatterSinkProvider();
+                serverSinkProvider.TypeFilterLevel = TypeFilterLevel.Low;
 
                 // create a dictionary of properties used to specify the channel attributes 
                 Hashtable properties = new Hashtable();
