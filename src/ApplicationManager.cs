@@ -157,7 +157,7 @@ namespace Nemesis
         }
 
         #endregion
-    }
 
-    #endregion
+        #endregion
+    }
 }
